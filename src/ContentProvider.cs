@@ -104,10 +104,8 @@ namespace Gdk
 		/// @error was set.
 		/// </para></returns>
 		/// <exception cref="GLib.GException"></exception>
-		public bool GetValue(out GObject.Value value)
+		public bool GetValue(GObject.Value value)
 		{
-			// Starts from a fresh Value that is filled by the native call.
-			value = new GObject.Value();
 			var gdkRetVal = Gdk.Internal.ContentProvider.GetValue(Handle.DangerousGetHandle(),
 				value.Handle,
 				out var gdkError);

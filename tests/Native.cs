@@ -1,0 +1,2 @@
+// What the tests call of GLib and GDK themselves, as the library's caller would.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
