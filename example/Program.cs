@@ -1,4 +1,4 @@
-// Builds content formats, prints them and what they match, and the formats that a provider offers.
+// Builds content formats, prints them and what they match, and asks providers for their formats and value.
 using var text = Gdk.ContentFormats.New(new[] { "text/plain", "text/html" });
 System.Console.WriteLine($"formats: {text.ToString()}");
 
@@ -17,3 +17,10 @@ using var bytes = GLib.Bytes.New(System.Text.Encoding.UTF8.GetBytes("<b>hello</b
 using var provider = Gdk.ContentProvider.NewForBytes("text/html", bytes);
 using var offered = provider.RefFormats();
 System.Console.WriteLine($"a provider of bytes offers: {offered.ToString()}");
+
+using var greeting = new GObject.Value("hello from a value");
+using var valueProvider = Gdk.ContentProvider.NewForValue(greeting);
+using var valueFormats = valueProvider.RefFormats();
+using var value = new GObject.Value(GObject.Type.String);
+valueProvider.GetValue(value);
+System.Console.WriteLine($"a provider of a string offers {valueFormats.ToString()} and gives: {value.GetString()}");

@@ -158,6 +158,32 @@ namespace Gdk
 			remove => ContentChangedSignal.Disconnect(this, value);
 		}
 		/// <summary><para>
+		/// Asynchronously writes the contents of @provider to @stream in the given
+		/// @mime_type.
+		/// </para>
+		/// <para>
+		/// When the operation is finished, @callback will be called. You must then call
+		/// <see cref="Gdk.ContentProvider.WriteMimeTypeFinish"/> to get the result of the operation.
+		/// </para></summary>
+		/// <param name="mimeType"><para>the mime type to provide the data in</para></param>
+		/// <param name="stream"><para>the <see cref="Gio.OutputStream"/> to write to</para></param>
+		/// <param name="ioPriority"><para>I/O priority of the request.</para></param>
+		/// <param name="cancellable"><para>optional <see cref="Gio.Cancellable"/> object, <see langword="null"/> to ignore.</para></param>
+		/// <param name="callback"><para>callback to call when the request is satisfied</para></param>
+		public void WriteMimeTypeAsync(string mimeType, Gio.OutputStream stream, int ioPriority, Gio.Cancellable? cancellable, Gio.AsyncReadyCallback? callback)
+		{
+			using var mimeTypeOwnedHandle = GLib.Internal.NonNullableUtf8StringOwnedHandle.Create(mimeType);
+			// The handler keeps the callback's native side alive until GDK has called it.
+			var callbackHandler = new Gio.Internal.AsyncReadyCallbackAsyncHandler(callback);
+			Gdk.Internal.ContentProvider.WriteMimeTypeAsync(Handle.DangerousGetHandle(),
+				mimeTypeOwnedHandle,
+				stream.Handle.DangerousGetHandle(),
+				ioPriority,
+				cancellable is null ? System.IntPtr.Zero : cancellable.Handle.DangerousGetHandle(),
+				callbackHandler.NativeCallback,
+				System.IntPtr.Zero);
+		}
+		/// <summary><para>
 		/// Obtains the result of a <see cref="Gdk.ContentProvider.WriteMimeTypeAsync"/> operation.
 		/// </para></summary>
 		/// <param name="result"><para>a <see cref="Gio.AsyncResult"/></para></param>

@@ -27,13 +27,13 @@ namespace GObject.Internal
 		[DllImport(Library.Name, EntryPoint = "g_signal_handler_disconnect")]
 		public static extern void SignalHandlerDisconnect(ObjectHandle instance, ulong handlerId);
 		[DllImport(Library.Name, EntryPoint = "g_object_new_with_properties")]
-		private static extern IntPtr NewWithProperties(nuint objectType, uint nProperties, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPUTF8Str)] string[] names, IntPtr values);
+		private static extern IntPtr NewWithProperties(nuint objectType, uint nProperties, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPStr)] string[] names, IntPtr values);
 		[DllImport(Library.Name, EntryPoint = "g_object_add_toggle_ref")]
 		internal static extern void AddToggleRef(IntPtr instance, ToggleNotify notify, IntPtr data);
 		[DllImport(Library.Name, EntryPoint = "g_object_remove_toggle_ref")]
 		internal static extern void RemoveToggleRef(IntPtr instance, ToggleNotify notify, IntPtr data);
 
-		/// <summary>Creates an object of objectType with the properties set; the caller owns the returned reference.</summary>
+		/// <summary>Creates an object of objectType with the properties set (names as UTF-8, LPStr on Linux); the caller owns the returned reference.</summary>
 		public static IntPtr NewWithProperties(nuint objectType, GObject.ConstructArgument[] constructArguments)
 		{
 			var values = GLib.Internal.Functions.Malloc0((nuint)(constructArguments.Length * Value.Size));
