@@ -272,9 +272,8 @@ namespace Gdk
 		/// </para></returns>
 		public GObject.Value GetValue()
 		{
-			// OwnedCopy gives the returned Value its own hold on the handle, matching the
-			// ownership transfer described above.
-			var gdkRetVal = new GObject.Value(Gdk.Internal.ContentDeserializer.GetValue(Handle.DangerousGetHandle()).OwnedCopy());
+			// GDK's own value: what is stored in it is what the deserialization returns.
+			var gdkRetVal = new GObject.Value(Gdk.Internal.ContentDeserializer.GetValue(Handle.DangerousGetHandle()));
 			return (GObject.Value)gdkRetVal;
 		}
 		/// <summary><para>

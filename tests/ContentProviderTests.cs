@@ -62,19 +62,15 @@ namespace Gdk.Tests
 		public void ContentChangedRunsAHandlerUntilItIsRemoved()
 		{
 			using var provider = Gdk.ContentProvider.NewWithProperties(System.Array.Empty<GObject.ConstructArgument>());
-			var calls = 0;
-			GObject.SignalHandler<Gdk.ContentProvider> handler = (sender, args) =>
-			{
-				Assert.Same(provider, sender);
-				calls++;
-			};
+			var senders = new System.Collections.Generic.List<Gdk.ContentProvider>();
+			GObject.SignalHandler<Gdk.ContentProvider> handler = (sender, args) => senders.Add(sender);
 			provider.OnContentChanged += handler;
 			provider.ContentChanged();
 			provider.ContentChanged();
-			Assert.Equal(2, calls);
+			Assert.Equal(new[] { provider, provider }, senders);
 			provider.OnContentChanged -= handler;
 			provider.ContentChanged();
-			Assert.Equal(2, calls);
+			Assert.Equal(2, senders.Count);
 		}
 
 		[Fact]
@@ -83,20 +79,18 @@ namespace Gdk.Tests
 			using var bytes = GLib.Bytes.New("hello"u8);
 			using var provider = Gdk.ContentProvider.NewForBytes("text/plain", bytes);
 			using var stream = Gio.MemoryOutputStream.NewResizable();
-			bool? written = null;
-			provider.WriteMimeTypeAsync("text/plain", stream, 0, null, (source, result) =>
-			{
-				Assert.Same(provider, source);
-				written = provider.WriteMimeTypeFinish(result);
-			});
-			Native.IterateUntil(() => written is not null);
-			Assert.True(written);
+			GObject.Object? source = null;
+			Gio.AsyncResult? result = null;
+			provider.WriteMimeTypeAsync("text/plain", stream, 0, null, (sourceObject, res) => (source, result) = (sourceObject, res));
+			Native.IterateUntil(() => result is not null);
+			Assert.Same(provider, source);
+			Assert.True(provider.WriteMimeTypeFinish(result!));
 			Assert.Equal("hello"u8.ToArray(), stream.GetData());
-			System.Exception? error = null;
-			provider.WriteMimeTypeAsync("image/png", stream, 0, null, (source, result) => error = Record.Exception(() => provider.WriteMimeTypeFinish(result)));
-			Native.IterateUntil(() => error is not null);
-			Assert.IsType<GLib.GException>(error);
-			Assert.Contains("image/png", error!.Message);
+			result = null;
+			provider.WriteMimeTypeAsync("image/png", stream, 0, null, (sourceObject, res) => result = res);
+			Native.IterateUntil(() => result is not null);
+			var error = Assert.Throws<GLib.GException>(() => provider.WriteMimeTypeFinish(result!));
+			Assert.Contains("image/png", error.Message);
 		}
 	}
 }
