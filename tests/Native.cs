@@ -13,11 +13,36 @@ namespace Gdk.Tests
 
 		public delegate void ContentFunc(IntPtr serializerOrDeserializer);
 		public delegate void ReadyCallback(IntPtr source, IntPtr result, IntPtr data);
+		public delegate bool EventHandler(IntPtr surface, IntPtr @event, IntPtr data);
+		public delegate void ComputeSizeHandler(IntPtr toplevel, IntPtr size, IntPtr data);
+		public const int EnterNotify = 6;
 
 		[DllImport(GLibLibrary)]
 		private static extern bool g_main_context_iteration(IntPtr context, bool mayBlock);
 		[DllImport(GLibLibrary)]
 		public static extern uint g_quark_from_string(string @string);
+		[DllImport("libgobject-2.0.so.0")]
+		public static extern ulong g_signal_connect_data(IntPtr instance, string detailedSignal, EventHandler handler, IntPtr data, IntPtr destroyData, int connectFlags);
+		[DllImport("libgobject-2.0.so.0")]
+		public static extern ulong g_signal_connect_data(IntPtr instance, string detailedSignal, ComputeSizeHandler handler, IntPtr data, IntPtr destroyData, int connectFlags);
+		[DllImport(Gtk)]
+		public static extern void gtk_init();
+		[DllImport(Gtk)]
+		public static extern IntPtr gdk_display_get_default();
+		[DllImport(Gtk)]
+		public static extern IntPtr gdk_surface_new_toplevel(IntPtr display);
+		[DllImport(Gtk)]
+		public static extern void gdk_surface_destroy(IntPtr surface);
+		[DllImport(Gtk)]
+		public static extern IntPtr gdk_toplevel_layout_new();
+		[DllImport(Gtk)]
+		public static extern void gdk_toplevel_present(IntPtr toplevel, IntPtr layout);
+		[DllImport(Gtk)]
+		public static extern void gdk_toplevel_size_get_bounds(IntPtr size, out int boundsWidth, out int boundsHeight);
+		[DllImport(Gtk)]
+		public static extern void gdk_toplevel_size_set_size(IntPtr size, int width, int height);
+		[DllImport(Gtk)]
+		public static extern int gdk_event_get_event_type(IntPtr @event);
 		[DllImport(Gtk)]
 		private static extern void gdk_content_register_serializer(GObject.Type type, string mimeType, ContentFunc serialize, IntPtr data, IntPtr notify);
 		[DllImport(Gtk)]
