@@ -49,6 +49,8 @@ namespace Gdk.Tests
 			var pointer = GObject.Internal.Object.NewWithProperties((nuint)Gdk.ContentProvider.GetGType(), System.Array.Empty<GObject.ConstructArgument>());
 			using var fromPointer = Gdk.ContentProvider.NewFromPointer(pointer, true);
 			Assert.Same(fromPointer, Gdk.ContentProvider.NewFromPointer(pointer, false));
+			// The reference handed over is released once the toggle reference holds the object.
+			Assert.Equal(1, System.Runtime.InteropServices.Marshal.ReadInt32(pointer, 8));
 			foreach (var provider in new[] { withProperties, obsolete, fromPointer })
 			{
 				using var formats = provider.Formats;
