@@ -99,7 +99,7 @@ namespace Gdk
 		public bool IsTagged(System.IntPtr sourceTag)
 		{
 			var gdkRetVal = Gio.Internal.AsyncResult.IsTagged(Handle.DangerousGetHandle(), sourceTag);
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Propagates an error from within the simple asynchronous result to
@@ -125,7 +125,7 @@ namespace Gdk
 			{
 				throw new GLib.GException(gdkError);
 			}
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets the cancellable that was used for the current operation.
@@ -155,7 +155,7 @@ namespace Gdk
 		public GObject.Type GetGtype()
 		{
 			var gdkRetVal = Gdk.Internal.ContentDeserializer.GetGtype(Handle.DangerousGetHandle());
-			return (GObject.Type)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets the input stream to read from.
@@ -190,7 +190,7 @@ namespace Gdk
 		public string GetMimeType()
 		{
 			var gdkRetVal = Gdk.Internal.ContentDeserializer.GetMimeType(Handle.DangerousGetHandle()).ConvertToString();
-			return (string)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets the priority of the deserialization operation.
@@ -201,7 +201,7 @@ namespace Gdk
 		public int GetPriority()
 		{
 			var gdkRetVal = Gdk.Internal.ContentDeserializer.GetPriority(Handle.DangerousGetHandle());
-			return (int)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Retrieves the task_data passed to <see cref="Gdk.Content.DeserializeAsync"/>.
@@ -212,7 +212,7 @@ namespace Gdk
 		public System.IntPtr GetTaskData()
 		{
 			var gdkRetVal = Gdk.Internal.ContentDeserializer.GetTaskData(Handle.DangerousGetHandle());
-			return (System.IntPtr)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets the user data that was passed when registering the
@@ -224,7 +224,7 @@ namespace Gdk
 		public System.IntPtr GetUserData()
 		{
 			var gdkRetVal = Gdk.Internal.ContentDeserializer.GetUserData(Handle.DangerousGetHandle());
-			return (System.IntPtr)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets the value to store the deserialized object in.
@@ -274,7 +274,7 @@ namespace Gdk
 		{
 			// GDK's own value: what is stored in it is what the deserialization returns.
 			var gdkRetVal = new GObject.Value(Gdk.Internal.ContentDeserializer.GetValue(Handle.DangerousGetHandle()));
-			return (GObject.Value)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Reports that an error occurred during deserialization.

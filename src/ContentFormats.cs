@@ -111,7 +111,7 @@ namespace Gdk
 		public bool ContainGtype(GObject.Type type)
 		{
 			var gdkRetVal = Gdk.Internal.ContentFormats.ContainGtype(Handle, type);
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Checks if the given format is contained.
@@ -124,7 +124,7 @@ namespace Gdk
 		{
 			using var mimeTypeOwnedHandle = GLib.Internal.NonNullableUtf8StringOwnedHandle.Create(mimeType);
 			var gdkRetVal = Gdk.Internal.ContentFormats.ContainMimeType(Handle, mimeTypeOwnedHandle);
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets all mime types in @formats.
@@ -150,7 +150,7 @@ namespace Gdk
 		public bool IsEmpty()
 		{
 			var gdkRetVal = Gdk.Internal.ContentFormats.IsEmpty(Handle);
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Checks if @first matches @second in the formats that both contain.
@@ -175,7 +175,7 @@ namespace Gdk
 			// Unlike MatchMimeType, this also returns true when a conversion could provide the
 			// data, not only on a direct mime type match.
 			var gdkRetVal = Gdk.Internal.ContentFormats.Match(Handle, second.Handle);
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Finds the first gtype that is contained in both @first and
@@ -188,7 +188,7 @@ namespace Gdk
 		public GObject.Type MatchGtype(Gdk.ContentFormats second)
 		{
 			var gdkRetVal = Gdk.Internal.ContentFormats.MatchGtype(Handle, second.Handle);
-			return (GObject.Type)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Finds the first mime type that is contained in both @first and

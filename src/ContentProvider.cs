@@ -115,7 +115,7 @@ namespace Gdk
 			{
 				throw new GLib.GException(gdkError);
 			}
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 		public static readonly GObject.Property<Gdk.ContentFormats, Gdk.ContentProvider> FormatsPropertyDefinition = new ("formats", "Formats");
 		/// <summary>
@@ -202,7 +202,7 @@ namespace Gdk
 			{
 				throw new GLib.GException(gdkError);
 			}
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 	}
 }

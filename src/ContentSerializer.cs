@@ -92,7 +92,7 @@ namespace Gdk
 		public bool IsTagged(System.IntPtr sourceTag)
 		{
 			var gdkRetVal = Gio.Internal.AsyncResult.IsTagged(Handle.DangerousGetHandle(), sourceTag);
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Propagates an error from within the simple asynchronous result to
@@ -117,7 +117,7 @@ namespace Gdk
 			{
 				throw new GLib.GException(gdkError);
 			}
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets the cancellable that was used for the current operation.
@@ -140,7 +140,7 @@ namespace Gdk
 		public GObject.Type GetGtype()
 		{
 			var gdkRetVal = Gdk.Internal.ContentSerializer.GetGtype(Handle.DangerousGetHandle());
-			return (GObject.Type)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets the mime type to serialize with.
@@ -151,7 +151,7 @@ namespace Gdk
 		public string GetMimeType()
 		{
 			var gdkRetVal = Gdk.Internal.ContentSerializer.GetMimeType(Handle.DangerousGetHandle()).ConvertToString();
-			return (string)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets the output stream to write to.
@@ -192,7 +192,7 @@ namespace Gdk
 		public int GetPriority()
 		{
 			var gdkRetVal = Gdk.Internal.ContentSerializer.GetPriority(Handle.DangerousGetHandle());
-			return (int)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Retrieves the task_data passed to <see cref="Gdk.Content.SerializeAsync"/>.
@@ -203,7 +203,7 @@ namespace Gdk
 		public System.IntPtr GetTaskData()
 		{
 			var gdkRetVal = Gdk.Internal.ContentSerializer.GetTaskData(Handle.DangerousGetHandle());
-			return (System.IntPtr)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets the user data that was passed when registering the
@@ -215,7 +215,7 @@ namespace Gdk
 		public System.IntPtr GetUserData()
 		{
 			var gdkRetVal = Gdk.Internal.ContentSerializer.GetUserData(Handle.DangerousGetHandle());
-			return (System.IntPtr)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Gets the value to serialize.
@@ -234,7 +234,7 @@ namespace Gdk
 		{
 			// OwnedCopy gives the Value its own ownership, which transfers to the caller.
 			var gdkRetVal = new GObject.Value(Gdk.Internal.ContentSerializer.GetValue(Handle.DangerousGetHandle()).OwnedCopy());
-			return (GObject.Value)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary><para>
 		/// Reports that an error occurred during serialization.

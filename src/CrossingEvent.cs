@@ -21,8 +21,8 @@ namespace Gdk
 		public Gdk.NotifyType GetDetail()
 		{
 			var gdkRetVal = Gdk.Internal.CrossingEvent.GetDetail(Handle);
-			// The native value is cast straight to NotifyType with no range check.
-			return (Gdk.NotifyType)gdkRetVal;
+			// The native value comes back as a NotifyType with no range check.
+			return gdkRetVal;
 		}
 		/// <summary>
 		/// %TRUE if the event surface is the focus surface, or an
@@ -31,7 +31,7 @@ namespace Gdk
 		public bool GetFocus()
 		{
 			var gdkRetVal = Gdk.Internal.CrossingEvent.GetFocus(Handle);
-			return (bool)gdkRetVal;
+			return gdkRetVal;
 		}
 		/// <summary>
 		/// The crossing mode of the event.
@@ -39,7 +39,7 @@ namespace Gdk
 		public Gdk.CrossingMode GetMode()
 		{
 			var gdkRetVal = Gdk.Internal.CrossingEvent.GetMode(Handle);
-			return (Gdk.CrossingMode)gdkRetVal;
+			return gdkRetVal;
 		}
 	}
 }
