@@ -113,8 +113,8 @@ namespace Gdk
 		/// %FALSE if the <see cref="Gio.AsyncResult"/> was not tagged with
 		/// <see cref="Gio.AsyncResult.LegacyPropagateError"/>, or if @dest is NULL
 		/// </para></returns>
-		[Version("2.34")]
 		/// <exception cref="GLib.GException"></exception>
+		[Version("2.34")]
 		public bool LegacyPropagateError()
 		{
 			// The error is checked before the result, so a set error always surfaces as

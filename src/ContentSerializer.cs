@@ -106,8 +106,8 @@ namespace Gdk
 		/// %FALSE if the <see cref="Gio.AsyncResult"/> was not tagged with
 		/// <see cref="Gio.AsyncResult.LegacyPropagateError"/>, or if @dest is NULL
 		/// </para></returns>
-		[Version("2.34")]
 		/// <exception cref="GLib.GException"></exception>
+		[Version("2.34")]
 		public bool LegacyPropagateError()
 		{
 			// The error is checked first and thrown as GException; the bool is returned only when
