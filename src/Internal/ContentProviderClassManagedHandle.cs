@@ -9,7 +9,7 @@ namespace Gdk.Internal
     /// </summary>
     public class ContentProviderClassManagedHandle : ContentProviderClassHandle
     {
-        public static new ContentProviderClassHandle Create(ContentProviderClassData? data = null)
+        public static ContentProviderClassHandle Create(ContentProviderClassData? data = null)
         {
             // AllocHGlobal leaves the block uninitialized, so every path below writes a full
             // struct into it.
